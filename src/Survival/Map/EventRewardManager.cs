@@ -10,12 +10,9 @@ using Things.Models;
 using UnityEngine;
 using Zenject;
 using Acme.Advertising.Enums;
-using Survival.Containers.Views;
-using Things.Enumerators;
 using Save.Models;
 using Survival.Controllers;
 using Survival.Signals;
-using Things.Views;
 using Survival.Containers.Controllers;
 using Survival.Windows;
 

@@ -5,7 +5,6 @@ using Zenject;
 using Acme.Analytics;
 using Survival.Views;
 using Acme.Gui.Controllers;
-using Survival.ScriptableObjects;
 using Survival.Windows;
 using Survival.Containers.Controllers;
 using Survival.Signals;

@@ -1,0 +1,5 @@
+using Acme.Gui.BindableView;
+
+namespace Survival.Windows;
+
+public class SplashGameView : AbstractView { }
