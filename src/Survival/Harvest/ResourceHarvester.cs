@@ -115,9 +115,7 @@ namespace Survival.Harvest
             {
                 var go = hit.transform.gameObject;
 
-                // This checks the literal tag "Resources", not _resourceTag, so the two must match
-                // for taps to work.
-                if (go.tag.Equals("Resources"))
+                if (go.tag.Equals(_resourceTag))
                 {
                     _movementController.MoveTo(go.transform.position);
                     _target = go;

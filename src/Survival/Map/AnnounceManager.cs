@@ -13,7 +13,7 @@ namespace Survival.Map
     /// <summary>
     /// Opens the updates announcement window through its transition signal.
     /// </summary>
-    public class AnnounceManager
+    public class AnnounceManager : IInitializable
     {
         readonly IDataService _dataService;
         readonly Transitions _transitions;
@@ -30,7 +30,11 @@ namespace Survival.Map
 
         public void Initialize()
         {
-            
+            if (_anounceOpened)
+                return;
+
+            _anounceOpened = true;
+            Anounce();
         }
 
         void Anounce()

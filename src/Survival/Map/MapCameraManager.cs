@@ -57,7 +57,9 @@ namespace Survival.Map
 
         public void ZoomIn(ILocation location)
         {
-            if (location == null)
+            // Ignored while a timeline plays, as ZoomOut is, so the shot never says close while the
+            // camera stays far.
+            if (location == null || IsPlaying)
                 return;
 
             // A new location while already close doesn't move the camera, because both the dummy
@@ -109,8 +111,8 @@ namespace Survival.Map
         }
 
         /// <summary>
-        /// A request is dropped while another timeline plays, but ZoomIn still sets its shot and
-        /// flag.
+        /// A request is dropped while another timeline plays; ZoomIn and ZoomOut return before
+        /// calling it then.
         /// </summary>
         void PlayCamera(TimelineAsset asset)
         {
