@@ -30,7 +30,7 @@ public class MapTests : SceneTest
     {
         Host.Step(10);
         var analytics = Resolve<AnalyticsManager>();
-        var splashWindow = Object.FindObjectOfType<SplashGameView>().gameObject;
+        var splashWindow = Resolve<SplashGameView>().gameObject;
         Host.Click(new Vector2(x, 300));
         Host.Step();
 

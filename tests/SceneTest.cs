@@ -16,7 +16,8 @@ public abstract class SceneTest
 {
     protected SceneTest(string scene)
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "survival-tests")).FullName;
+        File.Delete(Path.Combine(Application.persistentDataPath, "player.json"));
         Scenes.Register();
         SceneManager.LoadScene(scene);
         Host.Step();

@@ -42,7 +42,7 @@ public class Object
     /// <summary>Destroys a GameObject and its children at the end of the frame, or after t seconds.</summary>
     public static void Destroy(Object obj, float t = 0) => Host.Destroy((GameObject)obj, t);
     public static GameObject Instantiate(GameObject original) => Host.Clone(original);
-    public static T FindObjectOfType<T>() where T : Object => Host.World.SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+    public static T FindObjectOfType<T>() where T : Object => Host.Live<T>().FirstOrDefault();
     internal Object Copy() => (Object)MemberwiseClone();
 }
 

@@ -51,7 +51,7 @@ public static class Host
         for (var i = 0; i < frames; i++)
         {
             Time.time += Time.deltaTime;
-            var live = World.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            var live = Live<MonoBehaviour>().Where(b => b.enabled).ToList();
             var fresh = live.Where(b => !b.started).ToList();
             fresh.ForEach(b => b.started = true);
             fresh.ForEach(b => Send(b, "Awake"));
@@ -141,6 +141,8 @@ public static class Host
         World.Add(copy);
         return copy;
     }
+
+    internal static IEnumerable<T> Live<T>() => World.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
 
     internal static IEnumerable<GameObject> Tree(GameObject obj) => obj.transform.children.SelectMany(c => Tree(c.gameObject)).Prepend(obj);
 

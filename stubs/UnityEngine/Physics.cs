@@ -82,7 +82,7 @@ public static class Physics
     public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance, int layerMask)
     {
         hitInfo = default;
-        foreach (var collider in Host.World.Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.components).OfType<SphereCollider>())
+        foreach (var collider in Host.Live<SphereCollider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
         {
             var reach = collider.radius + radius;
             var toCentre = collider.transform.position - ray.origin;
