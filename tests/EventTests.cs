@@ -21,11 +21,12 @@ public class EventTests : SceneTest
     public EventTests() : base("Map") { }
 
     /// <summary>
-    /// Starts the map for a player whose save holds these dublons.
+    /// Starts the map for a player whose save holds these dublons and 5 wood.
     /// </summary>
     static void StartWith(int dublon)
     {
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "player.json"), $"{{\"Dublon\":{dublon}}}");
+        var save = $"{{\"Dublon\":{dublon},\"Stacks\":[{{\"U\":\"Wood\",\"A\":5}}]}}";
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "player.json"), save);
         Host.Step();
     }
 
@@ -83,6 +84,7 @@ public class EventTests : SceneTest
         var amounts = Amounts();
 
         Press("Take");
+        amounts[0] += 5;
         Assert.Equal(amounts, Saved());
         Assert.Empty(new PlayerManager().GetPlayerJson().Events);
         Assert.Equal("map.islands.done", Resolve<AnalyticsManager>().Events.Last().Name);
