@@ -56,10 +56,10 @@ namespace Survival.Harvest
         {
             // Touches and the mouse are both read, so a touch device may report the same tap
             // through both paths.
-            foreach (var Touch in Input.touches)
+            foreach (var touch in Input.touches)
             {
-                if (Touch.phase == TouchPhase.Began)
-                    TakeResource(Touch.position);
+                if (touch.phase == TouchPhase.Began)
+                    TakeResource(touch.position);
             }
             if (Input.GetMouseButtonUp(0))
                 TakeResource(Input.mousePosition);
@@ -75,7 +75,7 @@ namespace Survival.Harvest
         {
             foreach (var marker in _markers)
             {
-                var t = marker.transform.GetChild(0).transform;
+                var t = marker.transform.GetChild(0);
                 var distance = Vector3.Distance(transform.position, marker.transform.position);
                 var size = distance / _koefSize;
                 t.localScale = Vector3.one * size;
@@ -135,7 +135,7 @@ namespace Survival.Harvest
 
             foreach (var resource in resources)
             {
-                var distance = Vector3.Distance(gameObject.transform.position, resource.transform.position);
+                var distance = Vector3.Distance(transform.position, resource.transform.position);
                 if (!_availableResources.Contains(resource))
                 {
                     if (distance < _maxDistanse && distance > _minDistanse)

@@ -71,9 +71,9 @@ namespace Survival.Harvest
         {
             _animator.Play(state);
         }
-        public void SetTrigger(string state)
+        public void SetTrigger(string trigger)
         {
-            _animator.SetTrigger(state);
+            _animator.SetTrigger(trigger);
         }
         public void SetState(int state)
         {
@@ -105,8 +105,7 @@ namespace Survival.Harvest
 
             // The marker is placed 4.5 units above the resource's pivot before it is parented, so
             // the world position holds.
-            var position = parrent.position + Vector3.up * 4.5f;
-            go.transform.position = position;
+            go.transform.position = parrent.position + Vector3.up * 4.5f;
             go.transform.parent = parrent;
 
             var marker = go.GetComponent<ResourceMarker>();
