@@ -113,7 +113,7 @@ namespace Survival.Map
             _view.SetEvent(
                 _localization.Get($"{_active.Uid}.Name"), 
                 _localization.Get($"{_active.Uid}.Description"),
-                _events.GetEvent(_active.Uid),
+                _active,
                 !_events.IsEventStarted());
 
             // New players show zero dublons instead of reading player data.

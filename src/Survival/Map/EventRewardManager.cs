@@ -29,7 +29,6 @@ namespace Survival.Map
         readonly MapEventsManager _eventsManager;
         readonly PlayerManager _playerManager;
         readonly PaidAdvertise _videoProvider;
-        readonly AnalyticsManager _analytics;
 
         readonly Items _itemsDb;
         readonly StackContainer _container;
@@ -40,12 +39,11 @@ namespace Survival.Map
         List<Ingredient> _rewards = new List<Ingredient>();
 
         public EventRewardManager(UIRewardView view, MapEventsManager eventsManager, PlayerManager playerManager,
-            PaidAdvertise videoProvider, AnalyticsManager analytics, Items itemsDB, StackContainer container, OnBack onBack, AnalyticsManager analyticsManager) : base(view)
+            PaidAdvertise videoProvider, Items itemsDB, StackContainer container, OnBack onBack, AnalyticsManager analyticsManager) : base(view)
         {
             _eventsManager = eventsManager;
             _playerManager = playerManager;
             _videoProvider = videoProvider;
-            _analytics = analytics;
             _itemsDb = itemsDB;
             _container = container;
             _onBack = onBack;
@@ -106,12 +104,12 @@ namespace Survival.Map
                 return;
 
             var index = 0;
-            foreach (var item in _rewards)
+            foreach (var ingredient in _rewards)
             {
                 // The doubled amount is still capped by stack size. An amount of 3 with stack size
                 // 5 becomes 5, not 6.
-                item.Amount = Mathf.Min(item.Amount * 2, item.Item.StackSize);
-                _view.SetReward(index++, item.Item.Icon, item.Amount.ToString());
+                ingredient.Amount = Mathf.Min(ingredient.Amount * 2, ingredient.Item.StackSize);
+                _view.SetReward(index++, ingredient.Item.Icon, ingredient.Amount.ToString());
             }
 
             _analyticsManager.Event("map.islands.double");
