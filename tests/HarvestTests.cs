@@ -57,6 +57,15 @@ public class HarvestTests : SceneTest
     }
 
     [Fact]
+    public void TapOnUnmarkedResourceHarvestsIt()
+    {
+        Host.Step();
+        Host.Tap(new Vector2(398.5f, 300));
+        Host.Step(30);
+        Assert.Null(GameObject.Find("Bush"));
+    }
+
+    [Fact]
     public void ClickHarvestsOnlyWhatCarriesTheHarvestersTag()
     {
         Host.Set(Find<ResourceHarvester>("Player"), ("_resourceTag", "Wood"));

@@ -21,7 +21,7 @@ namespace UnityEngine
         public void SetTrigger(string name) => Parameters[name] = true;
     }
 
-    public enum SpriteDrawMode { Simple }
+    public enum SpriteDrawMode { Simple, Sliced }
 
     public class SpriteRenderer : Component
     {

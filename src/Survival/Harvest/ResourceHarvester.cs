@@ -84,25 +84,28 @@ namespace Survival.Harvest
         }
 
         /// <summary>
-        /// Runs when movement finishes. It looks up the marker by the target's index, so _target
-        /// must still be in _availableResources at this point.
+        /// Runs when movement finishes. It looks up the marker by the target's index; a target
+        /// that isn't marked, such as one closer than _minDistanse, is picked up without "Take".
         /// </summary>
         private void NearResource()
         {
             var id = _availableResources.IndexOf(_target);
-            _markers[id].SetTrigger("Take");
-            StartCoroutine(Pickup());
+            if (id >= 0)
+                _markers[id].SetTrigger("Take");
+            StartCoroutine(Pickup(_target));
         }
         /// <summary>
         /// The 0.2 second wait lets the "Take" trigger start on the marker before the pickup fires
         /// and the marker is removed.
         /// </summary>
-        IEnumerator Pickup()
+        IEnumerator Pickup(GameObject target)
         {
             yield return new WaitForSeconds(0.2f);
-            _doPickup.Fire(_target.GetComponent<PickableComponent>());
-            UnMarkResource(_target);
-            _target = null;
+            _doPickup.Fire(target.GetComponent<PickableComponent>());
+            UnMarkResource(target);
+            // A tap during the wait may have set a new target, which stays.
+            if (_target == target)
+                _target = null;
         }
 
 
@@ -170,6 +173,8 @@ namespace Survival.Harvest
         private void UnMarkResource(GameObject resource)
         {
             var id = _availableResources.IndexOf(resource);
+            if (id < 0)
+                return;
             _availableResources.RemoveAt(id);
             // The destroy is delayed by one second so the marker's exit animation can play. It
             // leaves the list at once.

@@ -62,10 +62,10 @@ namespace Survival.Harvest
         {
             var ir = _icon.GetComponent<SpriteRenderer>();
             ir.sprite = UISupport.GetSprite(icon);
-            // The size is reset to one unit after assigning the sprite, so every icon renders at
-            // the same size.
+            // The size is reset to one unit after assigning the sprite, and Sliced draws at that
+            // size (Simple ignores it), so every icon renders at the same size.
+            ir.drawMode = SpriteDrawMode.Sliced;
             ir.size = Vector2.one;
-            ir.drawMode = SpriteDrawMode.Simple;
         }
         public void PlayState(string state)
         {
